@@ -15,9 +15,10 @@ public class dzZipLibTests : IDisposable
 
     private string Write(string name, string text)
     {
-        Directory.CreateDirectory(Path.GetDirectoryName(P(name)));
-        File.WriteAllText(P(name), text);
-        return P(name);
+        string path = P(name);
+        Directory.CreateDirectory(Path.GetDirectoryName(path));
+        File.WriteAllText(path, text);
+        return path;
     }
 
     private string[] Entries(string zipFile)
