@@ -32,7 +32,7 @@ namespace dzZipLib
                 ZipEntry ent = new ZipEntry(Path.GetFileName(CurrentFile));
                 ent.DateTime = DateTime.Now;
                 FileStream fs = File.OpenRead(CurrentFile);
-                byte[] buffer = new byte[((int)fs.Length - 1) + 1];
+                byte[] buffer = new byte[fs.Length];
                 fs.Read(buffer, 0, buffer.Length);
                 ent.Size = fs.Length;
                 fs.Close();
