@@ -17,8 +17,6 @@ namespace dzZipLib
         {
             string CurrentFile;
             string DirectoryName;
-            int intArrayCount;
-            intArrayCount = FilesToZip.Length;
             DirectoryName = Path.GetDirectoryName(ZipFile);
             if (!string.IsNullOrEmpty(DirectoryName) && Directory.Exists(DirectoryName) == false)
             {
@@ -26,7 +24,7 @@ namespace dzZipLib
             }
             ZipOutputStream ZIP = new ZipOutputStream(File.Create(ZipFile));
             ZIP.SetLevel(5);
-            for (int i = 0; i <= intArrayCount - 1; i++)
+            for (int i = 0; i < FilesToZip.Length; i++)
             {
                 CurrentFile = FilesToZip[i];
                 ZipEntry ent = new ZipEntry(Path.GetFileName(CurrentFile));
